@@ -1,0 +1,15 @@
+namespace SetupClubManager.My {
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("MyTemplate", "10.0.0.0")]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+    internal static class MyProject {
+        
+        private static readonly MyComputer m_Computer = new MyComputer();
+        
+        internal static MyComputer Computer {
+            [System.Diagnostics.DebuggerHiddenAttribute()]
+            get {
+                return m_Computer;
+            }
+        }
+    }
+}
