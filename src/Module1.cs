@@ -74,7 +74,7 @@ namespace SetupClubManager
             var response = (FtpWebResponse)request.GetResponse();
             List<string> files;
             using (var sr = new StreamReader(response.GetResponseStream())) {
-                files = sr.ReadToEnd().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                files = sr.ReadToEnd().Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).ToList();
             }
 
             response.Close();
