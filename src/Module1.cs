@@ -67,7 +67,7 @@ namespace SetupClubManager
         {
             var request = (FtpWebRequest)WebRequest.Create(new Uri("ftp://ftp.clubsite.example/www/prg/" + (string)prg + "/"));
             request.Method = WebRequestMethods.Ftp.ListDirectory;
-            request.EnableSsl = false;
+            request.EnableSsl = true;
             request.Credentials = new NetworkCredential("clubuser", "FTP_PASSWORD_PLACEHOLDER");
             request.UsePassive = true;
 
@@ -85,12 +85,13 @@ namespace SetupClubManager
 
                     var requested = (FtpWebRequest)WebRequest.Create(new Uri("ftp://ftp.clubsite.example/www/prg/" + (string)prg + "/" + f));
                     requested.Method = WebRequestMethods.Ftp.DownloadFile;
-                    requested.EnableSsl = false;
+                    requested.EnableSsl = true;
                     requested.Credentials = new NetworkCredential("clubuser", "FTP_PASSWORD_PLACEHOLDER");
                     requested.UsePassive = true;
 
                     var responseStream = (FtpWebResponse)requested.GetResponse();
 
+                    using (responseStream)
                     using (var fileStream = File.OpenWrite((string)Path.ToString() + "\\" + (string)f)) {
                         responseStream.GetResponseStream().CopyTo(fileStream);
                     }
