@@ -55,8 +55,7 @@ namespace SetupClubManager
                 NewLateBinding.LateCall(linkp, null, "Save", new object[]{}, null, null, null, true); 
             } catch (Exception ex) {
                 ProjectData.SetProjectError(ex);
-                var exc = ex;
-                Interaction.MsgBox(exc.Message, MsgBoxStyle.OkOnly, null); 
+                Interaction.MsgBox(ex.Message, MsgBoxStyle.OkOnly, null); 
                 ProjectData.ClearProjectError();
             }
         }
