@@ -80,7 +80,7 @@ namespace SetupClubManager
             int i = 1;
             foreach (var f in files) {
                 if (f != "." & f != "..") {
-                    Console.WriteLine("Download : \\" + (string)prg + "\\" + (string)f + "   || File " + Conversions.ToString(i) + "/" + Conversions.ToString(files.Count - 2));
+                    Console.WriteLine("Download : \\" + (string)prg + "\\" + f + "   || File " + Conversions.ToString(i) + "/" + Conversions.ToString(files.Count - 2));
 
                     var requested = (FtpWebRequest)WebRequest.Create(new Uri("ftp://ftp.clubsite.example/www/prg/" + (string)prg + "/" + f));
                     requested.Method = WebRequestMethods.Ftp.DownloadFile;
@@ -91,7 +91,7 @@ namespace SetupClubManager
                     var responseStream = (FtpWebResponse)requested.GetResponse();
 
                     using (responseStream)
-                    using (var fileStream = File.OpenWrite((string)Path.ToString() + "\\" + (string)f)) {
+                    using (var fileStream = File.OpenWrite(Path.ToString() + "\\" + f)) {
                         responseStream.GetResponseStream().CopyTo(fileStream);
                     }
 
