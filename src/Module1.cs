@@ -88,14 +88,14 @@ namespace SetupClubManager
                     requested.Credentials = new NetworkCredential("clubuser", "FTP_PASSWORD_PLACEHOLDER");
                     requested.UsePassive = true;
 
-                    var responseStream = (FtpWebResponse)requested.GetResponse();
+                    var downloadResponse = (FtpWebResponse)requested.GetResponse();
 
-                    using (responseStream)
+                    using (downloadResponse)
                     using (var fileStream = File.OpenWrite(Path.ToString() + "\\" + f)) {
-                        responseStream.GetResponseStream().CopyTo(fileStream);
+                        downloadResponse.GetResponseStream().CopyTo(fileStream);
                     }
 
-                    responseStream.Close();
+                    downloadResponse.Close();
                     i += 1;
                 }
             }
